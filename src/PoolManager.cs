@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Analytics;
 
 /// <summary>
 /// Name-keyed pools of preallocated objects; only objects tagged "Piece" are tracked in activeList.

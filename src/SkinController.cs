@@ -2,7 +2,6 @@ using Spine;
 using Spine.Unity;
 using System.Collections;
 using System.Collections.Generic;
-using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 using static GameManager;

@@ -2,7 +2,6 @@ using DalraVo.TransportLayer;
 using DG.Tweening;
 using Spine.Unity;
 using System.Collections;
-using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 
