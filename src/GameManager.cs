@@ -59,6 +59,7 @@ public class GameManager : MonoBehaviour
         else
         {
             Destroy(gameObject);
+            return;
         }
 
         hasInternetConnection = Application.internetReachability != NetworkReachability.NotReachable;
@@ -67,8 +68,14 @@ public class GameManager : MonoBehaviour
         TransportLayer.AdManager.OnRewardedAdShow += HandleRewardedAdShow;
     }
 
+    // Only the instance that registered the handlers removes them, so a scene loaded again counts
+    // each ad once.
     void OnDestroy()
     {
+        if (GameManager.Instance != this)
+        {
+            return;
+        }
         TransportLayer.AdManager.OnInterstitialAdShow -= AdUtility.HandleInterstitialAdShow;
         TransportLayer.AdManager.OnRewardedAdShow -= AdUtility.HandleRewardedAdShow;
         TransportLayer.AdManager.OnRewardedAdShow -= HandleRewardedAdShow;

@@ -24,7 +24,6 @@ namespace Spine
     public class TrackEntry
     {
         public string animationName;
-        public bool loop;
         public float TrackTime;
         public bool IsComplete => TrackTime >= 1f;
     }
@@ -34,7 +33,7 @@ namespace Spine
         readonly Dictionary<int, TrackEntry> tracks = new Dictionary<int, TrackEntry>();
 
         public TrackEntry SetAnimation(int trackIndex, string animationName, bool loop) =>
-            tracks[trackIndex] = new TrackEntry { animationName = animationName, loop = loop };
+            tracks[trackIndex] = new TrackEntry { animationName = animationName };
         public void ClearTracks() => tracks.Clear();
         public TrackEntry GetCurrent(int trackIndex) => tracks.TryGetValue(trackIndex, out TrackEntry entry) ? entry : null;
         public void Update(float delta) { foreach (TrackEntry entry in tracks.Values) entry.TrackTime += delta; }
