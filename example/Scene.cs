@@ -115,13 +115,13 @@ public class Scene
         playerController = player.gameObject.AddComponent<PlayerController>();
         playerController.gameCamera = camera.GetComponent<Camera>();
         playerController.playerNinja = player;
-        GameObject hud = Make("HUD", null, "Untagged", true);
-        playerController.blinkCooldownImage = Make("BlinkCooldown", hud.transform, "Untagged", true).AddComponent<Image>();
-        playerController.blinkIcon = Make("BlinkIcon", hud.transform, "Untagged", true).AddComponent<Image>();
-        playerController.shootButton = Make("ShootButton", hud.transform, "Untagged", true).AddComponent<Button>();
-        playerController.targetEnemyIcon = (RectTransform)Make("TargetIcon", hud.transform, "Untagged", true).transform;
+        GameObject hud = Make("HUD", null, isUI: true);
+        playerController.blinkCooldownImage = Make("BlinkCooldown", hud.transform, isUI: true).AddComponent<Image>();
+        playerController.blinkIcon = Make("BlinkIcon", hud.transform, isUI: true).AddComponent<Image>();
+        playerController.shootButton = Make("ShootButton", hud.transform, isUI: true).AddComponent<Button>();
+        playerController.targetEnemyIcon = (RectTransform)Make("TargetIcon", hud.transform, isUI: true).transform;
         playerController.targetEnemyIcon.gameObject.SetActive(false);
-        playerController.targetEnemyArrow = (RectTransform)Make("Arrow", playerController.targetEnemyIcon, "Untagged", true).transform;
+        playerController.targetEnemyArrow = (RectTransform)Make("Arrow", playerController.targetEnemyIcon, isUI: true).transform;
         playerController.flagBonusScoreParticle = Make("FlagBonus", player.transform).AddComponent<ParticleSystem>();
         gameManager.player = player;
 
@@ -153,7 +153,7 @@ public class Scene
         tree.pushSpeed = 3;
         tree.scoreValue = 1;
 
-        Transform skinList = Make("SkinList", null, "Untagged", true).transform;
+        Transform skinList = Make("SkinList", null, isUI: true).transform;
         jazzCard = MakeCard("jazz", skinList);
         jazzCard.isDefaultSkin = true;
         killCard = MakeCard("samurai", skinList);
@@ -170,19 +170,19 @@ public class Scene
         halloweenCard.collectCandyProgressCount = 100;
         gameManager.skinsList = new List<SkinController> { jazzCard, killCard, facebookCard, adCard, halloweenCard };
 
-        GameObject trySkinPanel = Make("TrySkinPanel", null, "Untagged", true);
+        GameObject trySkinPanel = Make("TrySkinPanel", null, isUI: true);
         roots.Remove(trySkinPanel);
         SkeletonGraphic ball = trySkinPanel.AddComponent<SkeletonGraphic>();
         trySkin = trySkinPanel.AddComponent<TrySkin>();
         trySkin.ballAnim = ball;
         gameManager.trySkinPanel = trySkinPanel;
 
-        GameObject ui = Make("TutorialAndInput", null, "Untagged", true);
+        GameObject ui = Make("TutorialAndInput", null, isUI: true);
         tutorial = ui.AddComponent<Tutorial>();
-        tutorial.description = Make("Description", ui.transform, "Untagged", true).AddComponent<Text>();
+        tutorial.description = Make("Description", ui.transform, isUI: true).AddComponent<Text>();
         tutorial.attackText = "Swing your sword at other ninjas!";
         tutorial.blinkText = "Tap blink to dash away!";
-        holdButton = Make("HoldButton", ui.transform, "Untagged", true).AddComponent<UIButtonInputer>();
+        holdButton = Make("HoldButton", ui.transform, isUI: true).AddComponent<UIButtonInputer>();
     }
 
     /// <summary>A ninja with its body, sword holder and sword, so the Ninja is three parents up from the
@@ -212,38 +212,38 @@ public class Scene
     /// <summary>A skin card with every panel, button, text and skeleton that SkinController reads.</summary>
     SkinController MakeCard(string skinName, Transform list)
     {
-        GameObject card = Make(skinName, list, "Untagged", true);
+        GameObject card = Make(skinName, list, isUI: true);
         SkinController skin = card.AddComponent<SkinController>();
         skin.skinName = skinName;
         skin.isLocked = true;
-        skin.lockedPanel = Make("LockedPanel", card.transform, "Untagged", true);
-        skin.equipButton = Make("EquipButton", card.transform, "Untagged", true);
-        skin.equippedArea = Make("EquippedArea", card.transform, "Untagged", true);
-        skin.equippedTextImage = Make("EquippedText", card.transform, "Untagged", true);
+        skin.lockedPanel = Make("LockedPanel", card.transform, isUI: true);
+        skin.equipButton = Make("EquipButton", card.transform, isUI: true);
+        skin.equippedArea = Make("EquippedArea", card.transform, isUI: true);
+        skin.equippedTextImage = Make("EquippedText", card.transform, isUI: true);
         Transform locked = skin.lockedPanel.transform;
-        skin.progressPanel = Make("ProgressPanel", locked, "Untagged", true);
-        skin.progressBackground = Make("ProgressBackground", skin.progressPanel.transform, "Untagged", true);
-        skin.progressText = Make("ProgressText", skin.progressPanel.transform, "Untagged", true).AddComponent<Text>();
-        skin.facebookButton = Make("FacebookButton", locked, "Untagged", true);
-        skin.twitterButton = Make("TwitterButton", locked, "Untagged", true);
-        skin.youtubeButton = Make("YoutubeButton", locked, "Untagged", true);
-        skin.instagramButton = Make("InstagramButton", locked, "Untagged", true);
-        skin.adWatchButton = Make("AdWatchButton", locked, "Untagged", true);
+        skin.progressPanel = Make("ProgressPanel", locked, isUI: true);
+        skin.progressBackground = Make("ProgressBackground", skin.progressPanel.transform, isUI: true);
+        skin.progressText = Make("ProgressText", skin.progressPanel.transform, isUI: true).AddComponent<Text>();
+        skin.facebookButton = Make("FacebookButton", locked, isUI: true);
+        skin.twitterButton = Make("TwitterButton", locked, isUI: true);
+        skin.youtubeButton = Make("YoutubeButton", locked, isUI: true);
+        skin.instagramButton = Make("InstagramButton", locked, isUI: true);
+        skin.adWatchButton = Make("AdWatchButton", locked, isUI: true);
         foreach (GameObject route in new[] { skin.facebookButton, skin.twitterButton, skin.youtubeButton, skin.instagramButton, skin.adWatchButton })
         {
             route.SetActive(false);
         }
-        skin.chooseColorPanel = Make("ChooseColorPanel", card.transform, "Untagged", true);
-        skin.eventLockDescription = Make("EventLockDescription", locked, "Untagged", true);
+        skin.chooseColorPanel = Make("ChooseColorPanel", card.transform, isUI: true);
+        skin.eventLockDescription = Make("EventLockDescription", locked, isUI: true);
         skin.eventLockDescription.SetActive(false);
-        skin.tryButton = Make("TryButton", card.transform, "Untagged", true);
+        skin.tryButton = Make("TryButton", card.transform, isUI: true);
         Button tryButton = skin.tryButton.AddComponent<Button>();
         tryButton.image = skin.tryButton.AddComponent<Image>();
-        skin.bodyImage = Make("BodyImage", card.transform, "Untagged", true);
+        skin.bodyImage = Make("BodyImage", card.transform, isUI: true);
         skin.bodyAnimation = skin.bodyImage.AddComponent<SkeletonGraphic>();
         skin.bodyAnimation.slotNames.AddRange(SlotNames);
-        skin.jazzHand = Make("Hand", skin.bodyImage.transform, "Untagged", true).AddComponent<Image>();
-        skin.jazzSwordTilt = Make("SwordTilt", skin.bodyImage.transform, "Untagged", true).AddComponent<Image>();
+        skin.jazzHand = Make("Hand", skin.bodyImage.transform, isUI: true).AddComponent<Image>();
+        skin.jazzSwordTilt = Make("SwordTilt", skin.bodyImage.transform, isUI: true).AddComponent<Image>();
         skin.swordSprite = blank;
         return skin;
     }
