@@ -118,7 +118,6 @@ public class GameManager : MonoBehaviour
         if (ninja == player)
         {
             PlayerController.Instance.RemoveEnemyTarget();
-            PlayerController.Instance.targetEnemyIcon.gameObject.SetActive(false);
         }
         else
         {

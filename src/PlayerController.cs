@@ -209,6 +209,7 @@ public class PlayerController : MonoBehaviour
     {
         targetEnemy = null; //reset Target
         isTargettingAnEnemy = false;
+        targetEnemyIconObject.SetActive(false);
     }
 
     void UpdateEnemyTargetIcon()
@@ -257,6 +258,10 @@ public class PlayerController : MonoBehaviour
                 targetEnemyIcon.position = tempPosition;
             }
 
+        }
+        else if (targetEnemyIconObject.activeSelf)
+        {
+            targetEnemyIconObject.SetActive(false);
         }
     }
 }

@@ -222,6 +222,18 @@ public class GameTests
 
         scene.bot.transform.position = new Vector3(40, 10, 0);
         Engine.Frame(0.1f);
+        scene.bot.gameObject.SetActive(false);
+        Engine.Frame(0.1f);
+        Assert.False(icon.activeSelf);
+
+        scene.bot.gameObject.SetActive(true);
+        Engine.Frame(0.1f);
+        scene.playerController.RemoveEnemyTarget();
+        Engine.Frame(0.1f);
+        Assert.False(icon.activeSelf);
+
+        scene.playerController.SetEnemyTarget(scene.bot.transform);
+        Engine.Frame(0.1f);
         scene.player.isDead = true;
         Engine.Frame(0.1f);
         Assert.False(icon.activeSelf);
