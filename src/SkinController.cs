@@ -435,27 +435,27 @@ public class SkinController : MonoBehaviour
     {
         if (isHalloweenEventSkin && !GameManager.Instance.isHalloweenEventActive)
         {
-            if ((bool)progressPanel)
+            if (progressPanel)
             {
                 progressPanel.SetActive(false);
             }
-            if ((bool)facebookButton)
+            if (facebookButton)
             {
                 facebookButton.SetActive(false);
             }
-            if ((bool)twitterButton)
+            if (twitterButton)
             {
                 twitterButton.SetActive(false);
             }
-            if ((bool)youtubeButton)
+            if (youtubeButton)
             {
                 youtubeButton.SetActive(false);
             }
-            if ((bool)instagramButton)
+            if (instagramButton)
             {
                 instagramButton.SetActive(false);
             }
-            if ((bool)adWatchButton)
+            if (adWatchButton)
             {
                 adWatchButton.SetActive(false);
             }

@@ -21,7 +21,7 @@ public class Sword : MonoBehaviour
     {
         // Matches a Ninja-tagged child collider that has no Ninja of its own; the victim Ninja
         // sits on its parent.
-        if (other.CompareTag("Ninja") && !(bool)other.gameObject.GetComponent<Ninja>())
+        if (other.CompareTag("Ninja") && !other.gameObject.GetComponent<Ninja>())
         {
             collidedNinja = other.transform.parent.GetComponent<Ninja>();
             // No hit on dead ninjas, on the owner itself, or on a teammate in TEAM mode.
@@ -42,15 +42,15 @@ public class Sword : MonoBehaviour
                 collidedNinja.die(ownerNinja.transform.position);
             }
         }
-        else if (other.CompareTag("LittleGreenPiece") && (bool)other.gameObject.GetComponent<LittleGreenPiece>())
+        else if (other.CompareTag("LittleGreenPiece") && other.gameObject.GetComponent<LittleGreenPiece>())
         {
             other.gameObject.GetComponent<LittleGreenPiece>().die(ownerNinja, true);
         }
-        else if (other.CompareTag("BigGreenPiece") && (bool)other.gameObject.GetComponent<BigGreenPiece>())
+        else if (other.CompareTag("BigGreenPiece") && other.gameObject.GetComponent<BigGreenPiece>())
         {
             other.gameObject.GetComponent<BigGreenPiece>().TakeDamage(ownerNinja);
         }
-        else if (other.CompareTag("Tree") && (bool)other.gameObject.GetComponent<WalkingTree>())
+        else if (other.CompareTag("Tree") && other.gameObject.GetComponent<WalkingTree>())
         {
             pieceDirection = other.transform.position - transform.position;
             other.gameObject.GetComponent<WalkingTree>().TakeDamage(pieceDirection.normalized, ownerNinja);
