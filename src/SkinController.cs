@@ -182,7 +182,7 @@ public class SkinController : MonoBehaviour
 
     private RectTransform rectTransform;
 
-    private bool firstPlay;
+    private bool isInitialized;
 
     private Vector3 selectedScale = new Vector3(1.1f, 1.1f, 1f);
 
@@ -258,13 +258,13 @@ public class SkinController : MonoBehaviour
     {
         // Only the first run waits three end-of-frame ticks, which gives the skeleton and the save
         // data time to exist; later enables apply at once.
-        if (!firstPlay)
+        if (!isInitialized)
         {
             for (int i = 0; i < 3; i++)
             {
                 yield return wfeof;
             }
-            firstPlay = true;
+            isInitialized = true;
         }
         if (isDefaultSkin)
         {
@@ -492,7 +492,7 @@ public class SkinController : MonoBehaviour
         SaveManager.Instance.SetEquippedSkinName(skinName);
         // Before the first initialisation finishes, the other cards are not swept; each one sets
         // its own state when it initialises.
-        if (firstPlay)
+        if (isInitialized)
         {
             // Compares against the stored equipped name rather than this card, so every card with
             // a different name is reset, locked ones included.
